@@ -99,7 +99,7 @@ public static class SettingsManager
         try
         {
             var json = JsonSerializer.Serialize(settings, _jsonOptions);
-            await File.WriteAllTextAsync(tempPath, json);
+            await Task.Run(() => File.WriteAllText(tempPath, json));
             // The copy and delete run on the thread pool because the File API offers no async
             // copy.
             await Task.Run(() =>

@@ -493,7 +493,7 @@ public sealed class WatchService : IDisposable
     private static HashSet<string> ParseExtensions(string semicolonSeparated)
     {
         var set = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-        var parts = semicolonSeparated.Split(';', StringSplitOptions.TrimEntries);
+        var parts = semicolonSeparated.Split(';').Select(p => p.Trim());
         foreach (var part in parts)
         {
             var ext = part.TrimStart('*').TrimStart('.');
@@ -557,7 +557,7 @@ public sealed class WatchService : IDisposable
 
     private static (string computerName, string userName)? GetActiveNetworkSession()
     {
-        var buf = nint.Zero;
+        var buf = IntPtr.Zero;
         try
         {
             var resumeHandle = 0;
@@ -582,7 +582,7 @@ public sealed class WatchService : IDisposable
                     bestClient = info.sesi10_cname!.TrimStart('\\').ToUpper();
                     bestUser = info.sesi10_username ?? "";
                 }
-                current = nint.Add(current, sessionSize);
+                current = IntPtr.Add(current, sessionSize);
             }
 
             return bestClient is not null ? (bestClient, bestUser ?? "") : null;
@@ -595,7 +595,7 @@ public sealed class WatchService : IDisposable
         {
             // The buffer is allocated by the API and must be freed with its own routine, even on
             // failure.
-            if (buf != nint.Zero)
+            if (buf != IntPtr.Zero)
                 NetApiBufferFree(buf);
         }
     }

@@ -7,7 +7,6 @@ namespace FolderWatchtower
             Application.EnableVisualStyles();
             // Must run before any window is created, or it throws.
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.SetHighDpiMode(HighDpiMode.SystemAware);
         }
     }
 }

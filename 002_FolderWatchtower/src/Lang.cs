@@ -229,8 +229,8 @@ namespace FolderWatchtower
             // chain has the key, and ?? then substitutes the mapped fallback. If the neutral
             // resources cannot be found at all, GetString throws here, so construction fails
             // instead of yielding empty text.
-            foreach (var (propName, (resKey, fallback)) in _mappings)
-                _cache[propName] = _rm.GetString(resKey, _culture) ?? fallback;
+            foreach (var mapping in _mappings)
+                _cache[mapping.Key] = _rm.GetString(mapping.Value.resKey, _culture) ?? mapping.Value.fallback;
         }
 
         // Localized strings cached at construction time

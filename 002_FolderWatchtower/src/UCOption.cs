@@ -379,10 +379,10 @@ namespace FolderWatchtower
         /// Enabled only when the box is checked and the text is not empty; text of only spaces
         /// still counts. The mask is returned even when the filter is off.
         /// </summary>
-        public (bool Enabled, string Mask) GetExcludeFilter() =>
+        public (bool enabled, string extensions) GetExcludeFilter() =>
             (checkBoxExclude.Checked && !string.IsNullOrEmpty(textBoxExclude.Text), textBoxExclude.Text);
 
-        public (bool Enabled, string Mask) GetIncludeFilter() =>
+        public (bool enabled, string extensions) GetIncludeFilter() =>
             (checkBoxInclude.Checked && !string.IsNullOrEmpty(textBoxInclude.Text), textBoxInclude.Text);
         public void ApplyLocalization(Lang lang)
         {

@@ -446,7 +446,7 @@ namespace FolderWatchtower
                     {
                         // CollectSmtpSettings reads controls, so it is marshalled to the UI
                         // thread. This blocks the tick until the UI thread runs it.
-                        smtp = Invoke(() => smtp = CollectSmtpSettings());
+                        smtp = (SmtpSettings)Invoke(() => smtp = CollectSmtpSettings());
                         AppLogger.LogEmail("[TICK] CollectSmtpSettings via Invoke OK.");
                     }
                     catch (ObjectDisposedException)
