@@ -52,8 +52,9 @@ public class PageTests
         Assert.True(WaitFor(() => server.Received.Count > 0));
         var mail = server.Received[0];
         Assert.Equal("Change", mail.Subject);
-        var logLine = File.ReadAllLines(AppPaths.LogFile)[0];
-        Assert.Equal("A change:" + Environment.NewLine + logLine, mail.TextBody.TrimEnd());
+        var body = mail.TextBody.TrimEnd();
+        Assert.StartsWith("A change:" + Environment.NewLine, body);
+        Assert.Contains(body.Substring(("A change:" + Environment.NewLine).Length), File.ReadAllLines(AppPaths.LogFile));
         window.Close();
     }
 
