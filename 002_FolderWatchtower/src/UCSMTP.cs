@@ -624,7 +624,7 @@ namespace FolderWatchtower
                 // Success is reported whenever the subscribers return without throwing, so a
                 // handler must throw to signal a failed send.
                 OnSendEmailRequested("", subject, text, attachLogFile: true);
-                MessageBox.Show(GlobalVariables.GVlang.MsgSmtpTestSuccess, GlobalVariables.GVlang.MsgSmtpSuccess, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(GlobalVariables.GVlang.MsgSmtpTestSuccess, textBoxTo.Text, textBoxHost.Text, textBoxPort.Text), GlobalVariables.GVlang.MsgSmtpSuccess, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
