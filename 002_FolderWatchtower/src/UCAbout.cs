@@ -98,12 +98,12 @@ namespace FolderWatchtower
             linkLabelLicense.ActiveLinkColor = Color.White;
             linkLabelLicense.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
             linkLabelLicense.LinkColor = Color.FromArgb(255, 180, 20);
-            linkLabelLicense.Location = new Point(16, 322);
+            linkLabelLicense.AutoSize = true;
+            linkLabelLicense.Location = new Point(370, 322);
             linkLabelLicense.Name = "linkLabelLicense";
             linkLabelLicense.Size = new Size(788, 24);
             linkLabelLicense.TabIndex = 4;
             linkLabelLicense.TabStop = true;
-            linkLabelLicense.TextAlign = ContentAlignment.MiddleCenter;
             linkLabelLicense.LinkClicked += linkLabelLicense_LinkClicked;
             // 
             // UCAbout
