@@ -145,11 +145,20 @@ public static class CredentialStore
     {
         try
         {
-            // Machine scope lets any account on this machine decrypt it, matching the shared data
-            // folder; the file cannot be read on another machine.
+            // Machine scope lets any account on this machine decrypt it, so the file itself is
+            // readable only by this user, SYSTEM and administrators, although Users may modify the
+            // shared data folder; the file cannot be read on another machine.
             var encrypted = System.Security.Cryptography.ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null,
                 System.Security.Cryptography.DataProtectionScope.LocalMachine);
             System.IO.File.WriteAllBytes(AppPaths.SmtpPasswordFile, encrypted);
+            var security = new System.Security.AccessControl.FileSecurity();
+            security.SetAccessRuleProtection(true, false);
+            foreach (var sid in new[] { System.Security.Principal.WindowsIdentity.GetCurrent().User,
+                new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.LocalSystemSid, null),
+                new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.BuiltinAdministratorsSid, null) })
+                security.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(sid,
+                    System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
+            System.IO.File.SetAccessControl(AppPaths.SmtpPasswordFile, security);
         }
         catch (Exception ex)
         {

@@ -138,15 +138,17 @@ public sealed class WatchService : IDisposable
                 continue;
             }
 
+            FileSystemWatcher? watcher = null;
             try
             {
-                var watcher = CreateWatcher(folderPath);
+                watcher = CreateWatcher(folderPath);
                 watcher.EnableRaisingEvents = true;
-                _watchers.Add(watcher);
+                lock (_watchers) _watchers.Add(watcher);
                 AppLogger.LogEmail($"[WATCH] Monitoring started: {folderPath} (UNC={isUnc})");
             }
             catch (Exception ex)
             {
+                watcher?.Dispose();
                 AppLogger.LogEmail($"[WATCH] FAILED to create watcher for: {folderPath} — {ex.GetType().Name}: {ex.Message}");
                 AppLogger.LogError("WatchService.Start", ex);
                 MonitoringError?.Invoke(this, folderPath);
@@ -165,20 +167,25 @@ public sealed class WatchService : IDisposable
         if (!IsMonitoring) return;
 
         var watcher = CreateWatcher(folderPath);
-        watcher.EnableRaisingEvents = true;
-        _watchers.Add(watcher);
+        try { watcher.EnableRaisingEvents = true; }
+        catch { watcher.Dispose(); throw; }
+        lock (_watchers) _watchers.Add(watcher);
     }
 
     public void Stop()
     {
-        foreach (var watcher in _watchers)
+        // The list is locked because a watcher error on a pool thread also replaces entries.
+        lock (_watchers)
         {
-            // Disabling events before disposal stops handlers from firing into a half-torn-down
-            // watcher.
-            watcher.EnableRaisingEvents = false;
-            watcher.Dispose();
+            foreach (var watcher in _watchers)
+            {
+                // Disabling events before disposal stops handlers from firing into a half-torn-down
+                // watcher.
+                watcher.EnableRaisingEvents = false;
+                watcher.Dispose();
+            }
+            _watchers.Clear();
         }
-        _watchers.Clear();
 
         // Pending debounce timers are dropped, so events still waiting inside the delay are never
         // logged.
@@ -264,16 +271,19 @@ public sealed class WatchService : IDisposable
         if (sender is FileSystemWatcher watcher)
         {
             var path = watcher.Path;
+            FileSystemWatcher? newWatcher = null;
+            lock (_watchers)
             try
             {
                 watcher.EnableRaisingEvents = false;
                 watcher.Dispose();
-                _watchers.Remove(watcher);
+                // A watcher that Stop has already removed is not recreated.
+                if (!_watchers.Remove(watcher)) return;
 
                 // Recreate watcher for UNC paths or folders that still exist
                 if (path.StartsWith(@"\\") || path.StartsWith(@"\\?\UNC\", StringComparison.OrdinalIgnoreCase) || Directory.Exists(path))
                 {
-                    var newWatcher = CreateWatcher(path);
+                    newWatcher = CreateWatcher(path);
                     newWatcher.EnableRaisingEvents = true;
                     _watchers.Add(newWatcher);
                     AppLogger.LogEmail($"[WATCH] Recovered watcher for: {path}");
@@ -285,6 +295,7 @@ public sealed class WatchService : IDisposable
             }
             catch (Exception recoveryEx)
             {
+                newWatcher?.Dispose();
                 AppLogger.LogEmail($"[WATCH] Recovery failed for '{path}': {recoveryEx.GetType().Name}: {recoveryEx.Message}");
                 AppLogger.LogError("WatchService.WatcherError.Recovery", recoveryEx);
             }
@@ -306,11 +317,11 @@ public sealed class WatchService : IDisposable
                 var timer = new System.Threading.Timer(
                     _ =>
                     {
-                        // Processing runs first, then the entry is removed; an event arriving
-                        // meanwhile can reuse this timer and be dropped.
-                        ProcessEvent(eventType, filePath, oldPath);
+                        // The entry is removed before processing, so an event arriving
+                        // meanwhile starts a new timer and is logged too.
                         if (_debounceTimers.TryRemove(key, out var t))
                             t.Dispose();
+                        ProcessEvent(eventType, filePath, oldPath);
                     },
                     null,
                     DebounceDelayMs,

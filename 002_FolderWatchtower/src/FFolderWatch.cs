@@ -352,8 +352,7 @@ namespace FolderWatchtower
             ucWatch.StopMonitoring();
             btnStartStop.Text  = " " + GlobalVariables.GVlang.StrStart;
             btnStartStop.Image = Properties.Resources.btnStart;
-            btnLog.Enabled     = true;
-            btnStat.Enabled    = true;
+            UpdateLogStatButtons();
         }
 
         private async Task SaveSettingsAsync()

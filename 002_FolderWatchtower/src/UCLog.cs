@@ -19,9 +19,11 @@ public partial class UCLog : UserControl
     {
         // The callback may be unset.
         ApplyColumnHeaders?.Invoke();
-        // Old rows are dropped first, so a missing file or a failed read leaves the grid empty.
+        // Old rows are dropped first, so a missing file or a failed read leaves the grid empty
+        // and the count at 0.
         _logData = new List<string[]>();
         dgvLog.RowCount = 0;
+        lblDGVLineCount.Text = "0";
         try
         {
             if (!File.Exists(AppPaths.LogFile)) return;
