@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Security.AccessControl;
+using System.Security.Principal;
 using System.Text;
 
 namespace FolderWatchtower;
@@ -151,13 +153,12 @@ public static class CredentialStore
             var encrypted = System.Security.Cryptography.ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null,
                 System.Security.Cryptography.DataProtectionScope.LocalMachine);
             System.IO.File.WriteAllBytes(AppPaths.SmtpPasswordFile, encrypted);
-            var security = new System.Security.AccessControl.FileSecurity();
+            var security = new FileSecurity();
             security.SetAccessRuleProtection(true, false);
-            foreach (var sid in new[] { System.Security.Principal.WindowsIdentity.GetCurrent().User,
-                new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.LocalSystemSid, null),
-                new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.BuiltinAdministratorsSid, null) })
-                security.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(sid,
-                    System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
+            foreach (var sid in new[] { WindowsIdentity.GetCurrent().User,
+                new SecurityIdentifier(WellKnownSidType.LocalSystemSid, null),
+                new SecurityIdentifier(WellKnownSidType.BuiltinAdministratorsSid, null) })
+                security.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.FullControl, AccessControlType.Allow));
             System.IO.File.SetAccessControl(AppPaths.SmtpPasswordFile, security);
         }
         catch (Exception ex)
