@@ -1,4 +1,3 @@
-using FolderWatchtower;
 using System;
 using System.Drawing;
 using System.Threading.Tasks;
@@ -116,7 +115,7 @@ namespace FolderWatchtower
         }
 
 
-        private void OnSettingsChanged(object? sender, FolderWatchtower.SettingsChangedEventArgs e)
+        private void OnSettingsChanged(object? sender, SettingsChangedEventArgs e)
         {
             btnSave.Enabled = true;
         }

@@ -42,7 +42,7 @@ namespace FolderWatchtower
         public Label lblSMTPPort;
         public Label lblSMTPHost;
         public CheckBox checkBoxEnableEmail;
-        public Panel panelMailOoptions;
+        public Panel panelMailOptions;
         public Label lblTo;
         public Button btnSendTesteMail;
         public Label lblHours;
@@ -60,7 +60,7 @@ namespace FolderWatchtower
             // No interval is set here. RestartEmailTimer or the checkbox handler sets one from the
             // combo box before each Start.
             emailTimer = new System.Timers.Timer();
-            emailTimer.Elapsed += new ElapsedEventHandler(OnEmailTimerElapsed);
+            emailTimer.Elapsed += OnEmailTimerElapsed;
             // AutoReset keeps the timer firing every interval until it is stopped.
             emailTimer.AutoReset = true;
         }
@@ -208,12 +208,12 @@ namespace FolderWatchtower
             if (checkBoxEnableEmail.Checked)
             {
                 groupBoxSMTP.Enabled = true;
-                panelMailOoptions.Enabled = true;
+                panelMailOptions.Enabled = true;
             }
             else
             {
                 groupBoxSMTP.Enabled = false;
-                panelMailOoptions.Enabled = false;
+                panelMailOptions.Enabled = false;
             }
         }
 
@@ -446,7 +446,7 @@ namespace FolderWatchtower
                     {
                         // CollectSmtpSettings reads controls, so it is marshalled to the UI
                         // thread. This blocks the tick until the UI thread runs it.
-                        smtp = (SmtpSettings)Invoke(() => smtp = CollectSmtpSettings());
+                        smtp = (SmtpSettings)Invoke(() => CollectSmtpSettings());
                         AppLogger.LogEmail("[TICK] CollectSmtpSettings via Invoke OK.");
                     }
                     catch (ObjectDisposedException)
@@ -736,7 +736,7 @@ namespace FolderWatchtower
             textBoxUserName = new TextBox();
             textBoxPort = new TextBox();
             textBoxHost = new TextBox();
-            panelMailOoptions = new Panel();
+            panelMailOptions = new Panel();
             lblEmailTitle = new Label();
             textBoxEmailTitle = new TextBox();
             lblMessage = new Label();
@@ -748,7 +748,7 @@ namespace FolderWatchtower
             checkBoxEveryHours = new CheckBox();
             checkBoxEnableEmail = new CheckBox();
             groupBoxSMTP.SuspendLayout();
-            panelMailOoptions.SuspendLayout();
+            panelMailOptions.SuspendLayout();
             panel1.SuspendLayout();
             SuspendLayout();
             // 
@@ -767,7 +767,7 @@ namespace FolderWatchtower
             groupBoxSMTP.Controls.Add(textBoxUserName);
             groupBoxSMTP.Controls.Add(textBoxPort);
             groupBoxSMTP.Controls.Add(textBoxHost);
-            groupBoxSMTP.Controls.Add(panelMailOoptions);
+            groupBoxSMTP.Controls.Add(panelMailOptions);
             groupBoxSMTP.Controls.Add(panel1);
             groupBoxSMTP.Dock = DockStyle.Fill;
             groupBoxSMTP.Enabled = false;
@@ -899,20 +899,20 @@ namespace FolderWatchtower
             textBoxHost.Size = new Size(389, 25);
             textBoxHost.TabIndex = 0;
             // 
-            // panelMailOoptions
+            // panelMailOptions
             // 
-            panelMailOoptions.Controls.Add(lblEmailTitle);
-            panelMailOoptions.Controls.Add(textBoxEmailTitle);
-            panelMailOoptions.Controls.Add(lblMessage);
-            panelMailOoptions.Controls.Add(textBoxTemplate);
-            panelMailOoptions.Dock = DockStyle.Bottom;
-            panelMailOoptions.Enabled = false;
-            panelMailOoptions.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            panelMailOoptions.ForeColor = Color.White;
-            panelMailOoptions.Location = new Point(2, 257);
-            panelMailOoptions.Name = "panelMailOoptions";
-            panelMailOoptions.Size = new Size(792, 166);
-            panelMailOoptions.TabIndex = 14;
+            panelMailOptions.Controls.Add(lblEmailTitle);
+            panelMailOptions.Controls.Add(textBoxEmailTitle);
+            panelMailOptions.Controls.Add(lblMessage);
+            panelMailOptions.Controls.Add(textBoxTemplate);
+            panelMailOptions.Dock = DockStyle.Bottom;
+            panelMailOptions.Enabled = false;
+            panelMailOptions.Font = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            panelMailOptions.ForeColor = Color.White;
+            panelMailOptions.Location = new Point(2, 257);
+            panelMailOptions.Name = "panelMailOptions";
+            panelMailOptions.Size = new Size(792, 166);
+            panelMailOptions.TabIndex = 14;
             // 
             // lblEmailTitle
             // 
@@ -1053,8 +1053,8 @@ namespace FolderWatchtower
             Load += UCSMTP_Load;
             groupBoxSMTP.ResumeLayout(false);
             groupBoxSMTP.PerformLayout();
-            panelMailOoptions.ResumeLayout(false);
-            panelMailOoptions.PerformLayout();
+            panelMailOptions.ResumeLayout(false);
+            panelMailOptions.PerformLayout();
             panel1.ResumeLayout(false);
             panel1.PerformLayout();
             ResumeLayout(false);

@@ -590,7 +590,7 @@ public sealed class WatchService : IDisposable
                 {
                     lowestIdleTime = info.sesi10_idle_time;
                     // Client names arrive with leading backslashes, which are removed for display.
-                    bestClient = info.sesi10_cname!.TrimStart('\\').ToUpper();
+                    bestClient = info.sesi10_cname.TrimStart('\\').ToUpper();
                     bestUser = info.sesi10_username ?? "";
                 }
                 current = IntPtr.Add(current, sessionSize);
